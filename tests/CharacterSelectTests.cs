@@ -60,6 +60,7 @@ public class CharacterSelectTests : IDisposable
 		Assert.Equal("Applejack", s.m_Name.CurrentText);
 		Assert.Equal("Applejack", s.m_NameShadow.CurrentText);
 		Assert.Equal("Apple_Jack", CharacterSelectScene.ArtName(s.m_Portrait));
+		Assert.Equal("Apple_Jack_SuperLevel", CharacterSelectScene.ArtName(s.m_Badge));
 		Assert.Equal(1.0f, s.m_Portrait.Alpha);
 		Assert.Equal(0.0f, s.m_GodRays[1].Alpha);
 
@@ -83,7 +84,7 @@ public class CharacterSelectTests : IDisposable
 	public void SwitchingCharacterHidesThenShowsTheNewNameAndArt()
 	{
 		CharacterSelectScene s = Scene();
-		Run("select APPLE_JACK", "wait 1", "select RARITY", "wait 0.15");
+		Run("select APPLE_JACK", "wait 1", "select RARITY locked", "wait 0.15");
 		Assert.InRange(s.m_Portrait.Alpha, 0.01f, 0.99f);
 		Assert.Equal("Apple_Jack", CharacterSelectScene.ArtName(s.m_Portrait));
 
@@ -94,6 +95,7 @@ public class CharacterSelectTests : IDisposable
 		Run("wait 1");
 		Assert.Equal("Rarity", s.m_Name.CurrentText);
 		Assert.Equal("Rarity_Icon", CharacterSelectScene.ArtName(s.m_Icon));
+		Assert.False(s.m_Badge.gameObject.activeSelf);
 		Assert.Equal(1.0f, s.m_Panel.Alpha);
 	}
 
@@ -161,11 +163,12 @@ public class CharacterSelectTests : IDisposable
 		Assert.Equal(1, Printed("heard: CHAR_SELECT_HINT_1"));
 		Assert.NotEqual(1.0f, s.m_PulsingAnchor.localScale.x);
 
-		Run("wait 0.9", "select RAINBOW_DASH locked", "wait 8.3");
+		// Activity mid-pulse ends the run; the pulse ending late starts no loop
+		Run("select RAINBOW_DASH locked", "wait 8.3");
 		Assert.Equal(0, Printed("heard: CHAR_SELECT_HINT_1"));
 		Assert.Equal(1.0f, s.m_PulsingAnchor.localScale.x);
 
-		Run("wait 0.2");
+		Run("wait 0.3");
 		Assert.Equal(1, Printed("heard: CHAR_SELECT_HINT_1"));
 	}
 
