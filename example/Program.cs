@@ -1,6 +1,7 @@
 using System;
+using UnityEngine;
 
-// The start: builds the character select scene, then runs one command a line from standard input
+// The start: the scene, then one command a line from standard input
 CharacterSelectScene scene = new CharacterSelectScene(args);
 Console.WriteLine(scene.Describe());
 
@@ -14,4 +15,5 @@ while((line = Console.ReadLine()) != null)
 	}
 }
 
-scene.Destroy();
+Engine.Destroy(scene.m_Board.gameObject);
+Engine.Destroy(scene.m_GiantRoot);

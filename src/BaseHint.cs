@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// This Class handles a hint's loop: wait the loop delay, run the behaviour, and again until the loops are done
+// This Class handles a hint's loops: wait the loop delay, then run the behaviour
 public class BaseHint : MonoBehaviour
 {
 	#region Inspector Vars
@@ -17,31 +17,17 @@ public class BaseHint : MonoBehaviour
 	#endregion
 
 	#region Properties
-	public bool IsStarted
-	{
-		get
-		{
-			return m_IsStarted;
-		}
-	}
+	public bool IsStarted { get { return m_IsStarted; } }
 	#endregion
 
 	#region Unity Functions
 	protected virtual void Update()
 	{
-		if(m_LoopDelayTimer != null)
-		{
-			m_LoopDelayTimer.Update();
-		}
+		m_LoopDelayTimer?.Update();
 	}
 
 	protected virtual void OnDestroy()
 	{
-		if(m_LoopDelayTimer != null)
-		{
-			m_LoopDelayTimer.Stop();
-			m_LoopDelayTimer.m_OnDone = null;
-		}
 	}
 	#endregion
 
@@ -86,7 +72,7 @@ public class BaseHint : MonoBehaviour
 	{
 	}
 
-	// A behaviour that ends after its run was ended or stopped counts for nothing
+	// Not counted once the run has ended
 	protected void OnHintBehaviourEnded()
 	{
 		if(m_IsStarted)

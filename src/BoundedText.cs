@@ -1,27 +1,14 @@
 using UnityEngine;
 
-// This Class handles the text shown on its object's TextMesh
+// This Class handles the text shown on a TextMesh
 public class BoundedText : MonoBehaviour
 {
-	#region Member Vars
-	private TextMesh m_TextMesh = null;
+	#region Inspector Vars
+	[SerializeField] private TextMesh m_TextMesh = null;
 	#endregion
 
 	#region Properties
-	public string CurrentText
-	{
-		get
-		{
-			return m_TextMesh.text;
-		}
-	}
-	#endregion
-
-	#region Unity Functions
-	void Awake()
-	{
-		m_TextMesh = GetComponent<TextMesh>();
-	}
+	public string CurrentText { get { return m_TextMesh.text; } }
 	#endregion
 
 	#region Public Functions

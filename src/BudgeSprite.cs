@@ -7,22 +7,8 @@ public class BudgeSprite : MonoBehaviour
 	[SerializeField] private string m_SpriteName = null;
 	#endregion
 
-	#region Member Vars
-	private float m_Alpha = 1.0f;
-	#endregion
-
 	#region Properties
-	public float Alpha
-	{
-		get
-		{
-			return m_Alpha;
-		}
-		set
-		{
-			m_Alpha = value;
-		}
-	}
+	public float Alpha { get; set; } = 1.0f;
 	#endregion
 
 	#region Public Functions

@@ -1,33 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 // This Class handles looking up localized text in the string table shipped beside the code
 public class LocalizationManager
 {
-	#region Constants
-	// One KEY<tab>text line per string
-	private const string STRING_TABLE = "Localization.txt";
-	#endregion
-
 	#region Member Vars
-	private static LocalizationManager s_Instance = null;
-
-	private Dictionary<string, string> m_Strings = new Dictionary<string, string>();
+	// One KEY<tab>text line per string
+	private Dictionary<string, string> m_Strings = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Localization.txt"))
+		.Select(line => line.Split('\t')).ToDictionary(parts => parts[0], parts => parts[1]);
 	#endregion
 
 	#region Properties
-	public static LocalizationManager Instance
-	{
-		get
-		{
-			if(s_Instance == null)
-			{
-				s_Instance = new LocalizationManager();
-			}
-			return s_Instance;
-		}
-	}
+	public static LocalizationManager Instance { get; } = new LocalizationManager();
 	#endregion
 
 	#region Public Functions
@@ -36,20 +22,6 @@ public class LocalizationManager
 	{
 		string text;
 		return m_Strings.TryGetValue(key, out text) ? text : key;
-	}
-	#endregion
-
-	#region Helper Functions
-	private LocalizationManager()
-	{
-		foreach(string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, STRING_TABLE)))
-		{
-			string[] parts = line.Split('\t');
-			if(parts.Length == 2)
-			{
-				m_Strings[parts[0]] = parts[1];
-			}
-		}
 	}
 	#endregion
 }

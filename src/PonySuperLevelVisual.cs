@@ -13,11 +13,7 @@ public class PonySuperLevelVisual : MonoBehaviour
 	public void Initialize(GameEnums.eCharacter character, bool isLocked)
 	{
 		m_Badge.gameObject.SetActive(!isLocked);
-
-		if(!isLocked)
-		{
-			m_Badge.SwitchSprite(character.ToString().EnumToAssetName() + "_SuperLevel");
-		}
+		m_Badge.SwitchSprite(character.ToString().EnumToAssetName() + "_SuperLevel");
 	}
 	#endregion
 }

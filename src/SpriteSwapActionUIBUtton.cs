@@ -27,7 +27,7 @@ public class SpriteSwapActionUIBUtton : MonoBehaviour
 
 	void OnMouseDown()
 	{
-		if(m_IsEnabled && m_ButtonImage != null)
+		if(m_IsEnabled)
 		{
 			m_ButtonImage.SwitchSprite(m_DownSprite);
 		}
@@ -37,20 +37,9 @@ public class SpriteSwapActionUIBUtton : MonoBehaviour
 	{
 		if(m_IsEnabled)
 		{
-			if(m_ButtonImage != null)
-			{
-				m_ButtonImage.SwitchSprite(m_UpSprite);
-			}
-
-			if(m_ButtonFireSFX != null)
-			{
-				AudioSource.PlayClipAtPoint(m_ButtonFireSFX, transform.position);
-			}
-
-			if(ButtonFiredResponse != null)
-			{
-				ButtonFiredResponse();
-			}
+			m_ButtonImage.SwitchSprite(m_UpSprite);
+			AudioSource.PlayClipAtPoint(m_ButtonFireSFX, transform.position);
+			ButtonFiredResponse?.Invoke();
 		}
 	}
 	#endregion
@@ -64,13 +53,10 @@ public class SpriteSwapActionUIBUtton : MonoBehaviour
 	#endregion
 
 	#region Helper Functions
-	// The icon becomes the button's image, and the one before it is hidden
+	// The icon before is hidden
 	protected void SetButtonImage(BudgeSprite icon, string up, string down)
 	{
-		if(m_ButtonImage != null && m_ButtonImage != icon)
-		{
-			m_ButtonImage.gameObject.SetActive(false);
-		}
+		m_ButtonImage?.gameObject.SetActive(false);
 
 		m_ButtonImage = icon;
 		m_UpSprite    = up;

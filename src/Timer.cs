@@ -6,19 +6,12 @@ public class Timer
 	#region Member Vars
 	public System.Action m_OnDone = null;
 
-	private float m_Duration  = 0.0f;
-	private float m_Elapsed   = 0.0f;
-	private bool  m_IsStarted = false;
+	private float m_Duration = 0.0f;
+	private float m_Elapsed  = 0.0f;
 	#endregion
 
 	#region Properties
-	public bool IsStarted
-	{
-		get
-		{
-			return m_IsStarted;
-		}
-	}
+	public bool IsStarted { get; private set; }
 	#endregion
 
 	#region Public Functions
@@ -30,36 +23,26 @@ public class Timer
 	// Counts from zero
 	public void Start()
 	{
-		m_Elapsed   = 0.0f;
-		m_IsStarted = true;
+		m_Elapsed = 0.0f;
+		IsStarted = true;
 	}
 
 	public void Stop()
 	{
-		m_IsStarted = false;
+		IsStarted = false;
 	}
 
 	public void Restart()
 	{
-		Stop();
 		Start();
 	}
 
 	public void Update()
 	{
-		if(m_IsStarted)
+		if(IsStarted && (m_Elapsed += Time.deltaTime) >= m_Duration)
 		{
-			m_Elapsed += Time.deltaTime;
-
-			if(m_Elapsed >= m_Duration)
-			{
-				Stop();
-
-				if(m_OnDone != null)
-				{
-					m_OnDone();
-				}
-			}
+			Stop();
+			m_OnDone?.Invoke();
 		}
 	}
 	#endregion

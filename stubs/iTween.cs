@@ -1,164 +1,83 @@
-// Replacement for iTween, the tween library: only the calls that src/ makes, written from them.
-// Each tween is a component on the tweened object and advances on the engine's frames.
+// Replacement for iTween: only the calls that src/ makes, written from them.
 using System;
 using System.Collections;
 using UnityEngine;
 
-// This Class handles one running tween, and the static calls that start, stop and count them
+// This Class handles one running tween, a component on the tweened object
 public class iTween : MonoBehaviour
 {
-	public enum EaseType
+	public enum EaseType { easeInOutSine, easeOutQuad, easeOutBounce, easeOutSine, easeInSine, easeOutElastic }
+
+	private Hashtable m_Args;
+	private float m_Elapsed;
+	private Vector3 m_StartScale;
+
+	public static void ValueTo(GameObject target, Hashtable args) => Launch(target, args);
+
+	// Shakes the scale by "amount", dying down to where it began
+	public static void PunchScale(GameObject target, Hashtable args) => Launch(target, args);
+
+	public static void Stop(GameObject target) => target.m_Components.RemoveAll(c => c is iTween);
+
+	public static int Count(GameObject target) => target.m_Components.FindAll(c => c is iTween).Count;
+
+	private static void Launch(GameObject target, Hashtable args)
 	{
-		easeInOutSine,
-		easeOutQuad,
-		easeOutBounce,
-		easeOutSine,
-		easeInSine,
-		easeOutElastic
+		iTween tween = target.AddComponent<iTween>();
+		tween.m_Args = args;
+		tween.m_StartScale = target.transform.localScale;
 	}
 
-	#region Member Vars
-	private Hashtable m_Args = null;
-	private bool      m_IsPunch = false;
-	private float     m_Elapsed = 0.0f;
-	private Vector3   m_StartScale;
-	#endregion
-
-	#region Public Functions
-	// Tweens a float from "from" to "to", sending each eased value to "onupdate" by name.
-	public static void ValueTo(GameObject target, Hashtable args)
-	{
-		Launch(target, args, false);
-	}
-
-	// Shakes the scale by "amount", dying down to where it began.
-	public static void PunchScale(GameObject target, Hashtable args)
-	{
-		Launch(target, args, true);
-	}
-
-	// Ends the object's tweens with no callback.
-	public static void Stop(GameObject target)
-	{
-		foreach(Component c in target.Components)
-		{
-			if(c is iTween)
-			{
-				target.RemoveComponent(c);
-			}
-		}
-	}
-
-	public static int Count(GameObject target)
-	{
-		return Array.FindAll(target.Components, c => c is iTween).Length;
-	}
-	#endregion
-
-	#region Unity Functions
 	private void Update()
 	{
-		m_Elapsed += Time.deltaTime;
-
-		float delay = Arg("delay", 0.0f);
+		float delay = m_Args.ContainsKey("delay") ? (float)m_Args["delay"] : 0.0f;
+		float t = Math.Clamp(((m_Elapsed += Time.deltaTime) - delay) / (float)m_Args["time"], 0.0f, 1.0f);
 		if(m_Elapsed < delay)
 		{
 			return;
 		}
 
-		float time    = Arg("time", 1.0f);
-		float percent = time > 0.0f ? Math.Min((m_Elapsed - delay) / time, 1.0f) : 1.0f;
-
-		if(m_IsPunch)
+		if(m_Args.ContainsKey("amount"))
 		{
-			float shake = (float)(Math.Sin(percent * Math.PI * 6.0) * (1.0 - percent));
-			transform.localScale = m_StartScale + (Vector3)m_Args["amount"] * shake;
+			transform.localScale = m_StartScale + (Vector3)m_Args["amount"] * (float)(Math.Sin(t * Math.PI * 6.0) * (1.0 - t));
 		}
 		else
 		{
-			float eased = Ease((EaseType)m_Args["easeType"], percent);
-			Send("onupdate", Mathf.LerpUnclamped((float)m_Args["from"], (float)m_Args["to"], eased));
+			Send("onupdate", Mathf.LerpUnclamped((float)m_Args["from"], (float)m_Args["to"], Ease((EaseType)m_Args["easeType"], t)));
 		}
 
-		if(percent >= 1.0f)
+		if(t >= 1.0f)
 		{
-			gameObject.RemoveComponent(this);
+			gameObject.m_Components.Remove(this);
 			Send("oncomplete", null);
 		}
 	}
-	#endregion
 
-	#region Helper Functions
-	private static void Launch(GameObject target, Hashtable args, bool isPunch)
-	{
-		iTween tween = target.AddComponent<iTween>();
-		tween.m_Args       = args;
-		tween.m_IsPunch    = isPunch;
-		tween.m_StartScale = target.transform.localScale;
-	}
-
-	private float Arg(string key, float defaultValue)
-	{
-		return m_Args.ContainsKey(key) ? (float)m_Args[key] : defaultValue;
-	}
-
-	// With no target given, the tweened object gets the callback.
+	// With no target given, the tweened object gets the callback
 	private void Send(string key, object value)
 	{
-		string method = m_Args[key] as string;
-		if(method != null)
+		if(m_Args[key] is string method)
 		{
-			GameObject target = m_Args[key + "target"] as GameObject ?? gameObject;
-			target.SendMessage(method, value);
+			(m_Args[key + "target"] as GameObject ?? gameObject).SendMessage(method, value);
 		}
 	}
 
+	// Each ends exactly at 1
 	private static float Ease(EaseType type, float t)
 	{
-		if(t >= 1.0f)
+		double x = t, halfPi = Math.PI / 2.0;
+		switch(t >= 1.0f ? EaseType.easeOutQuad : type)
 		{
-			return 1.0f;
+			case EaseType.easeOutQuad: return 1.0f - (1.0f - t) * (1.0f - t);
+			case EaseType.easeOutSine: return (float)Math.Sin(x * halfPi);
+			case EaseType.easeInSine: return (float)(1.0 - Math.Cos(x * halfPi));
+			case EaseType.easeInOutSine: return (float)(1.0 - Math.Cos(x * Math.PI)) / 2.0f;
+			case EaseType.easeOutElastic: return (float)(Math.Pow(2.0, -10.0 * x) * Math.Sin((x * 10.0 - 0.75) * 2.0 * Math.PI / 3.0) + 1.0);
 		}
 
-		switch(type)
-		{
-			case EaseType.easeOutQuad:
-				return 1.0f - (1.0f - t) * (1.0f - t);
-			case EaseType.easeOutSine:
-				return (float)Math.Sin(t * Math.PI / 2.0);
-			case EaseType.easeInSine:
-				return 1.0f - (float)Math.Cos(t * Math.PI / 2.0);
-			case EaseType.easeOutElastic:
-				return (float)(Math.Pow(2.0, -10.0 * t) * Math.Sin((t * 10.0 - 0.75) * 2.0 * Math.PI / 3.0) + 1.0);
-			case EaseType.easeOutBounce:
-				return Bounce(t);
-			default: // easeInOutSine
-				return (float)(1.0 - Math.Cos(t * Math.PI)) / 2.0f;
-		}
+		// easeOutBounce: four falling arcs, each smaller, landing at 1
+		int arc = x < 1.0 / 2.75 ? 0 : x < 2.0 / 2.75 ? 1 : x < 2.5 / 2.75 ? 2 : 3;
+		x -= new[] { 0.0, 1.5, 2.25, 2.625 }[arc] / 2.75;
+		return (float)(7.5625 * x * x + new[] { 0.0, 0.75, 0.9375, 0.984375 }[arc]);
 	}
-
-	// Four falling arcs, each smaller, landing at 1.
-	private static float Bounce(float t)
-	{
-		const float n = 7.5625f;
-		const float d = 2.75f;
-
-		if(t < 1.0f / d)
-		{
-			return n * t * t;
-		}
-		if(t < 2.0f / d)
-		{
-			t -= 1.5f / d;
-			return n * t * t + 0.75f;
-		}
-		if(t < 2.5f / d)
-		{
-			t -= 2.25f / d;
-			return n * t * t + 0.9375f;
-		}
-		t -= 2.625f / d;
-		return n * t * t + 0.984375f;
-	}
-	#endregion
 }
