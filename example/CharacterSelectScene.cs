@@ -125,7 +125,7 @@ public class CharacterSelectScene
 		Transform portrait = m_Portrait.transform;
 		return FormattableString.Invariant($@"{m_Name.CurrentText} / {m_NameShadow.CurrentText}, icon {ArtName(m_Icon)}, badge {(m_Badge.gameObject.activeSelf ? ArtName(m_Badge) : "-")}, alpha {m_Panel.Alpha:0.00}, particles {m_Particles.activeSelf}
 button {ArtName(m_LockIcon.gameObject.activeSelf ? m_LockIcon : m_PlayIcon)} x{m_PlayButton.transform.localScale.x:0.00} pulse x{m_PulsingAnchor.localScale.x:0.00}, enabled {Get(m_PlayButton, "m_IsEnabled")}, alpha {m_PlayIcon.Alpha:0.00}
-portrait {ArtName(m_Portrait)} at {portrait.position} x{portrait.localScale.x:0.00}, alpha {m_Portrait.Alpha:0.00}, god rays alpha {m_GodRays[0].Alpha:0.00} at {m_RayAnchors[0].localEulerAngles.z:0}");
+portrait {ArtName(m_Portrait)} at {portrait.position} x{portrait.localScale.x:0.00}, alpha {m_Portrait.Alpha:0.00}, god rays alpha {m_GodRays[0].Alpha:0.00} at {m_RayAnchors[0].localEulerAngles.z % 360:0}");
 	}
 
 	public static string ArtName(BudgeSprite sprite)
