@@ -332,7 +332,7 @@ public class CharacterSelectDetailBoard : MonoBehaviour
 	{
 		OnSlideUpdate(1.0f);
 
-		// Particles only appear once the slide is done. Both hide paths switch them off.
+		// Particles appear once the slide is done. HideButton's own end turns them back on.
 		m_Particles.SetActive(true);
 	}
 
@@ -377,6 +377,7 @@ public class CharacterSelectDetailBoard : MonoBehaviour
 	{
 		// The lock icon and sound swap while the button is at scale zero.
 		m_PlayButton   .SetLockedState(m_IsLocked);
+		m_Particles.SetActive(true);
 
 		ShowButton();
 	}

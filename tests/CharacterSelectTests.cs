@@ -75,6 +75,7 @@ public class CharacterSelectTests
 		Assert.False(s.m_PlayIcon.gameObject.activeSelf);
 		Assert.Equal(1, Printed("heard: Lock_SFX"));
 		Assert.Equal("Rarity", s.m_Name.CurrentText);
+		Assert.True(s.m_Particles.activeSelf);
 	}
 
 	[Fact]
