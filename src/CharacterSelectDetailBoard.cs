@@ -332,7 +332,7 @@ public class CharacterSelectDetailBoard : MonoBehaviour
 	{
 		OnSlideUpdate(1.0f);
 
-		// Particles appear once the slide is done. HideButton's own end turns them back on.
+		// Particles appear once the slide or a button hide is done. Both hide paths switch them off.
 		m_Particles.SetActive(true);
 	}
 
