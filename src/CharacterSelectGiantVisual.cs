@@ -157,7 +157,7 @@ public class CharacterSelectGiantVisual : MonoBehaviour
 		args.Add("from", 0.0f);
 		args.Add("to", 1.0f);
 		// easeOutElastic overshoots past 1, which is why OnGiantVisualIntroUpdate lerps unclamped.
-		args.Add("easeType", iTween.EaseType.easeOutElastic);;
+		args.Add("easeType", iTween.EaseType.easeOutElastic);
 
 		args.Add("onupdate", "OnGiantVisualIntroUpdate");
 		args.Add("oncomplete", "OnGiantVisualIntroComplete");
@@ -175,7 +175,7 @@ public class CharacterSelectGiantVisual : MonoBehaviour
 
 		args.Add("from", 1.0f);
 		args.Add("to", 0.0f);
-		args.Add("easeType", iTween.EaseType.easeInSine);;
+		args.Add("easeType", iTween.EaseType.easeInSine);
 
 		args.Add("onupdate", "OnGiantVisualFadeUpdate");
 		args.Add("oncomplete", "OnGiantVisualFadeOutComplete");
@@ -190,8 +190,6 @@ public class CharacterSelectGiantVisual : MonoBehaviour
 		StartGiantVisualIntro(GIANT_VISUAL_INTRO_DELAY);
 
 		Hashtable args = new Hashtable();
-
-		args.Clear();
 
 		args.Add("time", 0.25f);
 		args.Add("delay", GOD_RAYS_TRANSITION_DELAY);
