@@ -376,7 +376,7 @@ public class CharacterSelectDetailBoard : MonoBehaviour
 	private void OnHideButtonComplete()
 	{
 		// The lock icon and sound swap while the button is at scale zero.
-		m_PlayButton   .SetLockedState(m_IsLocked);
+		m_PlayButton.SetLockedState(m_IsLocked);
 		m_Particles.SetActive(true);
 
 		ShowButton();
@@ -386,7 +386,7 @@ public class CharacterSelectDetailBoard : MonoBehaviour
 	{
 		UpdateCharacter();
 
-		m_PlayButton   .SetLockedState(m_IsLocked);
+		m_PlayButton.SetLockedState(m_IsLocked);
 	}
 
 	/// <summary>
