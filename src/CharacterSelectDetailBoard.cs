@@ -408,9 +408,9 @@ public class CharacterSelectDetailBoard : MonoBehaviour
 		if(m_CurrentCharacter != m_PrevCharacter)
 		{
 			// Remove any underscores from the name
-			string idleName = m_CurrentCharacter.ToString().Replace("_", string.Empty);
+			string characterName = m_CurrentCharacter.ToString().Replace("_", string.Empty);
 
-			m_PonyName.UpdateText(LocalizationManager.Instance.GetLocalizedString(idleName + "_NAME"));
+			m_PonyName.UpdateText(LocalizationManager.Instance.GetLocalizedString(characterName + "_NAME"));
 			m_PonyNameShadow.UpdateText(m_PonyName.CurrentText);
 
 			// only show the play button and button text if we're not NONE
